@@ -41,7 +41,7 @@ public static class Game
         CharacterBody body = prefab.AddComponent<CharacterBody>();
         body.baseNameToken = nameToken;
         body.baseMaxHealth = health;
-        body.levelMaxHealth = health * 0.3f;
+        body.levelMaxHealth = health / 4;
         body.baseRegen = 1f;
         body.levelRegen = 0.2f;
         body.baseArmor = 5f;
@@ -78,7 +78,7 @@ public static class Game
             unlockables.AddRange(args.output.unlockableDefs);
             Run(provider.FinalizeAsync(new FinalizeAsyncArgs()));
         }
-        BodyCatalog.SetBodyPrefabs(new[] { (GameObject)Addressables.assets[NewtBody], (GameObject)Addressables.assets[SpexBody] });
+        BodyCatalog.SetBodyPrefabs(new[] { Prefab(NewtBody).gameObject, Prefab(SpexBody).gameObject });
         BodyCatalog.availability.MakeAvailable();
         UnlockableCatalog.SetUnlockableDefs(gameUnlockables.Concat(unlockables));
         UnlockableCatalog.availability.MakeAvailable();
@@ -101,6 +101,8 @@ public static class Game
         SceneCatalog.mostRecentSceneDef.cachedName = sceneName;
         NetworkServer.active = true;
     }
+
+    public static CharacterBody Prefab(string bodyKey) => ((GameObject)Addressables.assets[bodyKey]).GetComponent<CharacterBody>();
 
     public static CharacterBody Spawn(string bodyKey)
     {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using R2API;
 using RoR2;
 using RoR2.UI.LogBook;
-using UnityEngine.AddressableAssets;
 
 if (args.Length != 1)
 {
@@ -30,7 +29,7 @@ foreach (UnlockableDef unlockable in unlockables)
 }
 foreach (string key in new[] { Game.NewtBody, Game.SpexBody })
 {
-    CharacterBody prefab = ((UnityEngine.GameObject)Addressables.assets[key]).GetComponent<CharacterBody>();
+    CharacterBody prefab = Game.Prefab(key);
     Console.WriteLine($"  {prefab.gameObject.name}: log {prefab.GetComponent<DeathRewards>()?.logUnlockableDef?.cachedName ?? "none"}, portrait {(prefab.portraitIcon ? $"{prefab.portraitIcon.name} {prefab.portraitIcon.width}x{prefab.portraitIcon.height}" : "none")}");
 }
 
@@ -59,7 +58,7 @@ foreach (Entry entry in LogBookController.OpenMonsterList())
     Console.WriteLine($"  {Language.english.GetLocalizedStringByToken(entry.nameToken)}: prefab health {((CharacterBody)entry.extraData).baseMaxHealth}");
 }
 PageBuilder page = new PageBuilder();
-page.AddBodyStatsPanel(newt.bodyIndex == (BodyIndex)(-1) ? null : BodyCatalog.allBodyPrefabBodyBodyComponents[(int)newt.bodyIndex]);
+page.AddBodyStatsPanel(Game.Prefab(Game.NewtBody));
 Console.WriteLine("Logbook page of the Newt:");
 page.lines.ForEach(line => Console.WriteLine("  " + line));
 Console.WriteLine("Prefabs afterwards:");
