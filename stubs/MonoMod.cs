@@ -11,14 +11,14 @@ namespace MonoMod.RuntimeDetour
 {
     public class Hook
     {
-        static readonly Dictionary<MethodBase, List<Delegate>> hooks = new Dictionary<MethodBase, List<Delegate>>();
+        static readonly Dictionary<MethodBase, List<(Delegate hook, Delegate orig)>> hooks = new Dictionary<MethodBase, List<(Delegate, Delegate)>>();
         [ThreadStatic] static MethodBase runOriginal;
 
         public Hook(MethodBase from, Delegate to)
         {
-            if (!hooks.TryGetValue(from, out List<Delegate> chain))
+            if (!hooks.TryGetValue(from, out List<(Delegate hook, Delegate orig)> chain))
             {
-                hooks[from] = chain = new List<Delegate>();
+                hooks[from] = chain = new List<(Delegate, Delegate)>();
 #if NET
                 string prefix = from is MethodInfo method && method.ReturnType != typeof(void) ? nameof(ResultPrefix) : nameof(VoidPrefix);
                 new HarmonyLib.Harmony(typeof(Hook).FullName).Patch(from, new HarmonyLib.HarmonyMethod(typeof(Hook).GetMethod(prefix, BindingFlags.Static | BindingFlags.NonPublic)));
@@ -26,7 +26,17 @@ namespace MonoMod.RuntimeDetour
                 throw new PlatformNotSupportedException();
 #endif
             }
-            chain.Add(to);
+            chain.Add((to, Orig(from, to, chain.Count - 1)));
+        }
+
+        static Delegate Orig(MethodBase method, Delegate hook, int index)
+        {
+            MethodInfo invoke = hook.GetType().GetMethod("Invoke").GetParameters()[0].ParameterType.GetMethod("Invoke");
+            ParameterExpression[] parameters = invoke.GetParameters().Select(parameter => Expression.Parameter(parameter.ParameterType)).ToArray();
+            IEnumerable<Expression> arguments = parameters.Skip(method.IsStatic ? 0 : 1).Select(parameter => Expression.Convert(parameter, typeof(object)));
+            Expression call = Expression.Call(typeof(Hook).GetMethod(nameof(Call), BindingFlags.Static | BindingFlags.NonPublic), Expression.Constant(method, typeof(MethodBase)), Expression.Constant(index),
+                method.IsStatic ? Expression.Constant(null) : Expression.Convert(parameters[0], typeof(object)), Expression.NewArrayInit(typeof(object), arguments));
+            return Expression.Lambda(invoke.DeclaringType, invoke.ReturnType == typeof(void) ? call : Expression.Convert(call, invoke.ReturnType), parameters).Compile();
         }
 
         static bool VoidPrefix(MethodBase __originalMethod, object __instance, object[] __args)
@@ -55,14 +65,7 @@ namespace MonoMod.RuntimeDetour
                     runOriginal = method;
                     return method.Invoke(instance, args);
                 }
-                Delegate hook = hooks[method][index];
-                Type origType = hook.GetType().GetMethod("Invoke").GetParameters()[0].ParameterType;
-                ParameterExpression[] parameters = origType.GetMethod("Invoke").GetParameters().Select(parameter => Expression.Parameter(parameter.ParameterType)).ToArray();
-                IEnumerable<Expression> arguments = parameters.Skip(method.IsStatic ? 0 : 1).Select(parameter => Expression.Convert(parameter, typeof(object)));
-                Expression call = Expression.Call(typeof(Hook).GetMethod(nameof(Call), BindingFlags.Static | BindingFlags.NonPublic), Expression.Constant(method, typeof(MethodBase)), Expression.Constant(index - 1),
-                    method.IsStatic ? Expression.Constant(null) : Expression.Convert(parameters[0], typeof(object)), Expression.NewArrayInit(typeof(object), arguments));
-                Type returnType = origType.GetMethod("Invoke").ReturnType;
-                Delegate orig = Expression.Lambda(origType, returnType == typeof(void) ? call : Expression.Convert(call, returnType), parameters).Compile();
+                (Delegate hook, Delegate orig) = hooks[method][index];
                 return hook.DynamicInvoke(new object[] { orig }.Concat(method.IsStatic ? args : args.Prepend(instance)).ToArray());
             }
             catch (TargetInvocationException exception)
