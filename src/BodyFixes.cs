@@ -17,11 +17,11 @@ namespace MoreVieldsOptions
     static class BodyFixes
     {
         /// <summary>
-        /// Both indices stay at -1 until the body catalog is ready, so every check below first
-        /// rules out -1 to avoid matching an unresolved body.
+        /// Both indices stay at BodyIndex.None until the body catalog is ready, so every check below
+        /// first rules it out to avoid matching an unresolved body.
         /// </summary>
-        static BodyIndex newtBodyIndex = (BodyIndex)(-1);
-        static BodyIndex spexBodyIndex = (BodyIndex)(-1);
+        static BodyIndex newtBodyIndex = BodyIndex.None;
+        static BodyIndex spexBodyIndex = BodyIndex.None;
         static GameObject spexDeathEffect = null;
 
         public static void Init()
@@ -40,7 +40,7 @@ namespace MoreVieldsOptions
         /// <summary>
         /// Returns false for a null body or any body whose index is still unresolved.
         /// </summary>
-        public static bool IsNewtOrSpex(CharacterBody body) => body && body.bodyIndex != (BodyIndex)(-1) && (body.bodyIndex == newtBodyIndex || body.bodyIndex == spexBodyIndex);
+        public static bool IsNewtOrSpex(CharacterBody body) => body && body.bodyIndex != BodyIndex.None && (body.bodyIndex == newtBodyIndex || body.bodyIndex == spexBodyIndex);
 
         /// <summary>
         /// Overwrites base and per-level values instead of scaling them, so applying it twice gives
@@ -48,7 +48,7 @@ namespace MoreVieldsOptions
         /// </summary>
         public static void ApplyVoidFieldsStats(CharacterBody body)
         {
-            if (body.bodyIndex == (BodyIndex)(-1))
+            if (body.bodyIndex == BodyIndex.None)
             {
                 // Do nothing
             }
@@ -79,7 +79,7 @@ namespace MoreVieldsOptions
         {
             // Awake runs before the body computes its stats, so setting base values here affects
             // the first calculation.
-            if (body.bodyIndex == (BodyIndex)(-1) || !InVoidFields())
+            if (body.bodyIndex == BodyIndex.None || !InVoidFields())
             {
                 return;
             }
@@ -112,7 +112,7 @@ namespace MoreVieldsOptions
         static void OnBodyStart(CharacterBody body)
         {
             // Skills only exist by Start, so the special is disabled here and not in Awake.
-            if (body.bodyIndex == (BodyIndex)(-1) || !(body.bodyIndex == newtBodyIndex || body.bodyIndex == spexBodyIndex) || !InVoidFields())
+            if (body.bodyIndex == BodyIndex.None || !(body.bodyIndex == newtBodyIndex || body.bodyIndex == spexBodyIndex) || !InVoidFields())
             {
                 return;
             }
@@ -150,7 +150,7 @@ namespace MoreVieldsOptions
         {
             CharacterBody body = report.victimBody;
             // Runs only on the server, for the vendor body, in the arena.
-            if (!NetworkServer.active || !body || body.bodyIndex == (BodyIndex)(-1) || body.bodyIndex != spexBodyIndex || !InVoidFields())
+            if (!NetworkServer.active || !body || body.bodyIndex == BodyIndex.None || body.bodyIndex != spexBodyIndex || !InVoidFields())
             {
                 return;
             }

@@ -9,7 +9,7 @@ using RoR2.Navigation;
 
 namespace RoR2
 {
-    public enum BodyIndex { }
+    public enum BodyIndex { None = -1 }
 
     public enum HullClassification { Human, Golem, BeetleQueen }
 
@@ -63,7 +63,7 @@ namespace RoR2
         public static Action<CharacterBody> onBodyAwakeGlobal;
         public static Action<CharacterBody> onBodyStartGlobal;
 
-        public BodyIndex bodyIndex = (BodyIndex)(-1);
+        public BodyIndex bodyIndex = BodyIndex.None;
         public BodyFlags bodyFlags;
         public string baseNameToken;
         public float baseMaxHealth, levelMaxHealth, baseRegen, levelRegen, baseArmor, levelArmor;

@@ -47,7 +47,7 @@ public class ArenaAndLogbookTests : GameTest
         Assert.True(outside.gameObject);
 
         Game.EnterScene("arena");
-        foreach (BodyIndex other in new[] { (BodyIndex)(-1), (BodyIndex)7 })
+        foreach (BodyIndex other in new[] { BodyIndex.None, (BodyIndex)7 })
         {
             GameObject body = UnityEngine.Object.Instantiate(Game.Prefab(Game.NewtBody).gameObject);
             body.GetComponent<CharacterBody>().bodyIndex = other;
